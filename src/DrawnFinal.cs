@@ -133,10 +133,12 @@ public class DrawnFinal : MonoBehaviour
 
 	void OnMouseDown ()
 	{
+		check = checkActive ();
 	}
 
 	void OnMouseUp ()
 	{
+		check = false;
 	}
 
 	void Update ()

@@ -1,6 +1,6 @@
 /*
- * A tappable button. When ok is set it loads the Intro scene; otherwise it opens the configured
- * url.
+ * A tappable button. When ok is set it records the acceptance (CheckTermsOfUse = 1) and loads the
+ * Intro scene; otherwise it opens the configured url.
  */
 using UnityEngine;
 
@@ -17,6 +17,7 @@ public class TermsOfUse : MonoBehaviour {
 	}
     void OnMouseUpAsButton() {
         if (ok) {
+            PlayerPrefs.SetInt("CheckTermsOfUse", 1);
             Application.LoadLevel("Intro");
         } else {
             Application.OpenURL(url);

@@ -35,6 +35,7 @@ public class UseObject : MonoBehaviour {
 
     }
     void OnMouseUpAsButton() {
+        ChoseChar();
     }
     public void ChoseChar() {
         
@@ -45,10 +46,9 @@ public class UseObject : MonoBehaviour {
         HOTween.To(transform, 1, parms).ApplyCallback(CallbackType.OnComplete, ShowOb);
 
         for (int i = 0; i < obClose.Length; i++) {
-            // A null entry returns from the whole method. Later entries are not moved and
-            // DontDesTroy is never reached.
+            // A null entry is skipped; later entries still move and DontDesTroy is reached.
             if (obClose[i] == null) {
-                return;
+                continue;
             }
             obClose[i].collider2D.enabled = false;
             obClose[i].GetComponent<UseObject>().MoveToEnd();
