@@ -95,4 +95,17 @@ public class PaintTests : GameTest
 		Assert.True (next.activeSelf);
 		Assert.Equal (layer.coverTex.GetPixels (), layer.GetComponent<SpriteRenderer> ().sprite.texture.GetPixels ());
 	}
+
+	[Fact]
+	public void Job26_FillNotFinishedWhileACoverPixelIsMissing ()
+	{
+		GameObject next, nextHint;
+		Eraseable layer = Layer (out next, out nextHint);
+		layer.coverTex = Filled (red);
+		layer.canFill = true;
+		Engine.Step (0.1f);
+		Stroke (-0.35f, -0.35f, 0.65f, -0.35f, 0.65f, 0.05f, -0.35f, 0.05f);
+		Assert.False (next.activeSelf);
+		Assert.NotEqual (red, layer.GetComponent<SpriteRenderer> ().sprite.texture.GetPixel (50, 90));
+	}
 }
