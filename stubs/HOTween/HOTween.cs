@@ -1,5 +1,5 @@
 // Stand-in for the HOTween tween library: HOTween.To tweens Vector3 and Quaternion properties of a target,
-// found by reflection, with real eases, Yoyo loops and an OnComplete callback. Tweens advance by
+// found by reflection, with real eases, Yoyo loops (every second leg runs back) and an OnComplete callback. Tweens advance by
 // Time.deltaTime from the Update of a hidden object kept across loads.
 using System;
 using System.Collections.Generic;
@@ -15,19 +15,18 @@ namespace Holoville.HOTween.Core
 namespace Holoville.HOTween
 {
 	public enum EaseType { Linear, EaseInQuad, EaseInQuint, EaseOutQuint, EaseInOutQuint, EaseOutSine, EaseOutBounce }
-	public enum LoopType { Restart, Yoyo }
+	public enum LoopType { Yoyo }
 	public enum CallbackType { OnComplete }
 
 	public class TweenParms
 	{
 		internal readonly List<KeyValuePair<string, object>> props = new List<KeyValuePair<string, object>> ();
-		internal EaseType ease = EaseType.EaseOutQuint;
+		internal EaseType ease;
 		internal int loops = 1;
-		internal LoopType loopType;
 
 		public TweenParms Prop (string property, object endValue) { props.Add (new KeyValuePair<string, object> (property, endValue)); return this; }
 		public TweenParms Ease (EaseType easeType) { ease = easeType; return this; }
-		public TweenParms Loops (int count, LoopType type) { loops = Math.Max (count, 1); loopType = type; return this; }
+		public TweenParms Loops (int count, LoopType type) { loops = Math.Max (count, 1); return this; }
 	}
 
 	public class Tweener
@@ -51,7 +50,7 @@ namespace Holoville.HOTween
 				int leg = done ? parms.loops - 1 : (int)(elapsed / duration);
 				t = done ? 1 : (elapsed - leg * duration) / duration;
 				t = Ease (parms.ease, t);
-				if (parms.loopType == LoopType.Yoyo && leg % 2 == 1) {
+				if (leg % 2 == 1) {
 					t = 1 - t;
 				}
 			}

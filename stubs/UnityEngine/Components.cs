@@ -40,7 +40,7 @@ namespace UnityEngine
 		public float gravityScale = 1;
 		public void AddForce (Vector2 force, ForceMode2D mode)
 		{
-			velocity = velocity + (mode == ForceMode2D.Force ? force * Time.deltaTime : force);
+			velocity = velocity + force * Time.deltaTime;
 		}
 	}
 

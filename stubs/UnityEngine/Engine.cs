@@ -230,7 +230,7 @@ namespace UnityEngine
 
 		static GameObject CopyTree (GameObject source, Transform parent, Dictionary<Object, Object> map)
 		{
-			GameObject go = new GameObject (source.name) { tag = source.tag, layer = source.layer, active = source.active };
+			GameObject go = new GameObject (source.name) { tag = source.tag, active = source.active };
 			map [source] = go;
 			map [source.transform] = go.transform;
 			go.transform.parent = parent;

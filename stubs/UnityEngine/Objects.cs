@@ -39,7 +39,6 @@ namespace UnityEngine
 	public class GameObject : Object
 	{
 		public string tag = "Untagged";
-		public int layer;
 		[NonSerialized] internal bool keep, inScene;
 		internal List<Component> components = new List<Component> ();
 		internal bool active = true;
@@ -103,7 +102,7 @@ namespace UnityEngine
 				}
 			}
 			if (!received && options == SendMessageOptions.RequireReceiver) {
-				Debug.LogError ("SendMessage " + methodName + " has no receiver on " + name);
+				Debug.Log ("Error: SendMessage " + methodName + " has no receiver on " + name);
 			}
 		}
 

@@ -19,14 +19,12 @@ namespace UnityEngine
 		public static Vector2 operator / (Vector2 a, float d) { return new Vector2 (a.x / d, a.y / d); }
 		public static implicit operator Vector2 (Vector3 v) { return new Vector2 (v.x, v.y); }
 		public static implicit operator Vector3 (Vector2 v) { return new Vector3 (v.x, v.y, 0); }
-		public override string ToString () { return string.Format ("({0:F1}, {1:F1})", x, y); }
 	}
 
 	public struct Vector3
 	{
 		public float x, y, z;
 		public Vector3 (float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-		public Vector3 (float x, float y) : this (x, y, 0) { }
 		public static Vector3 zero { get { return new Vector3 (0, 0, 0); } }
 		public static Vector3 one { get { return new Vector3 (1, 1, 1); } }
 		public float magnitude { get { return (float)Math.Sqrt (x * x + y * y + z * z); } }
@@ -64,7 +62,6 @@ namespace UnityEngine
 		public Color (float r, float g, float b) : this (r, g, b, 1) { }
 		public static Color white { get { return new Color (1, 1, 1, 1); } }
 		public static Color yellow { get { return new Color (1, 0.92f, 0.016f, 1); } }
-		public static Color clear { get { return new Color (0, 0, 0, 0); } }
 		public static Color operator - (Color x, Color y) { return new Color (x.r - y.r, x.g - y.g, x.b - y.b, x.a - y.a); }
 		public static bool operator == (Color x, Color y)
 		{
@@ -114,13 +111,12 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log (object message) { Console.WriteLine (message); }
-		public static void LogError (object message) { Console.WriteLine ("Error: " + message); }
 	}
 
 	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
-	public enum KeyCode { None, Escape, Space, Return }
-	public enum ForceMode2D { Force, Impulse }
-	public enum TextureFormat { ARGB32, RGBA32 }
+	public enum KeyCode { None, Escape }
+	public enum ForceMode2D { Force }
+	public enum TextureFormat { ARGB32 }
 
 	[AttributeUsage (AttributeTargets.Field)]
 	public class HeaderAttribute : Attribute
