@@ -374,14 +374,20 @@ namespace UnityEngine
 			return new Rect (p.x + box.offset.x * sx - w / 2, p.y + box.offset.y * sy - h / 2, w, h);
 		}
 
+		// One box belongs to the other's object or to one of its ancestors, as one body.
 		static bool Related (Transform a, Transform b)
 		{
-			for (Transform t = a; t != null; t = t.parent) {
-				if (t == b) {
+			return Under (a, b) || Under (b, a);
+		}
+
+		static bool Under (Transform t, Transform ancestor)
+		{
+			for (; t != null; t = t.parent) {
+				if (t == ancestor) {
 					return true;
 				}
 			}
-			return b.parent != null && Related (b.parent, a);
+			return false;
 		}
 
 		static void Physics ()
