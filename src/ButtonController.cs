@@ -297,6 +297,10 @@ public class ButtonController : MonoBehaviour {
 		GetComponent<BoxCollider2D>().enabled =false;
 		obClose.SetActive(false);
 		PlayerPrefs.SetInt("IndexChar", level);
+		Vector3 pos = obOpen.transform.position;
+		pos.x = Mathf.Clamp(pos.x - 5, -12, 12);
+		TweenParms parms = new TweenParms().Prop("position",pos).Ease(EaseType.Linear);
+		HOTween.To(obOpen.transform,.8f,parms).ApplyCallback(CallbackType.OnComplete,EndMove);
 	}
 	void EndMove()
 	{

@@ -140,6 +140,23 @@ public class SceneTests : GameTest
 	}
 
 	[Fact]
+	public void Job28_ContinueMovesTheStripThenHidesItsButton ()
+	{
+		GameObject strip = Go ("strip", -4, 5), back = Go ("back", 6, 0);
+		ButtonController button = Button (0, ButtonController.State.Continue, back, strip);
+		button.level = 3;
+		Tap (0, 0);
+		Engine.Run (1);
+		Assert.Equal (-9, strip.transform.position.x, 3);
+		Assert.True (button.GetComponent<BoxCollider2D> ().enabled && back.activeSelf && button.gameObject.activeSelf);
+		Assert.Equal (3, PlayerPrefs.GetInt ("IndexChar"));
+		Tap (0, 0);
+		Engine.Run (1);
+		Assert.Equal (-12, strip.transform.position.x, 3);
+		Assert.False (button.gameObject.activeSelf);
+	}
+
+	[Fact]
 	public void Job29_TappedRubbishFlipsIntoBinAndPassesHint ()
 	{
 		GameObject go = Go ("rubbish"), hint = Go ("hint"), wet = Go ("wet", 0, 3);
