@@ -1,7 +1,8 @@
 /*
- * The concrete CanEraseable. A press starts a stroke where the pointer (or the pen) is, and strokes
- * follow while the pointer is held. When the layer is finished, cleared or filled, the hint is
- * passed on once.
+ * The concrete CanEraseable. Without a pen, a press on the layer starts a stroke where the pointer is,
+ * and the stroke follows while the pointer is held. With a pen (a tool the player drags), the pen works
+ * the layer while the pointer is held, wherever the press began, and each new press starts a new stroke
+ * where the pen is. When the layer is finished, cleared or filled, the hint is passed on once.
  */
 using UnityEngine;
 
@@ -16,7 +17,13 @@ public class Eraseable : CanEraseable
 
 	public override bool Check_bool ()
 	{
-		return isDrawn;
+		if (pen == null) {
+			return isDrawn;
+		}
+		if (Input.GetMouseButtonDown (0)) {
+			StartStroke ();
+		}
+		return Input.GetMouseButton (0);
 	}
 
 	public override void Finish_Fill ()
@@ -32,6 +39,11 @@ public class Eraseable : CanEraseable
 	void OnMouseDown ()
 	{
 		isDrawn = true;
+		StartStroke ();
+	}
+
+	void StartStroke ()
+	{
 		if (canClear) {
 			setCanClear (true);
 		}

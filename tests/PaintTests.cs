@@ -97,6 +97,30 @@ public class PaintTests : GameTest
 	}
 
 	[Fact]
+	public void Job26_DraggedPenRubsItsPathAndEachDragStartsANewStroke ()
+	{
+		GameObject next, nextHint;
+		Eraseable layer = Layer (out next, out nextHint);
+		layer.GetComponent<SpriteRenderer> ().sprite = Sprite.Create (Filled (Color.white), new Rect (0, 0, 100, 100), new Vector2 (0.5f, 0.5f));
+		layer.canClear = true;
+		layer.R = 10;
+		GameObject sponge = Go ("sponge");
+		sponge.transform.localPosition = new Vector3 (-0.3f, -0.3f, -1);
+		DrapController drap = sponge.AddComponent<DrapController> ();
+		drap.box1 = sponge.AddComponent<BoxCollider2D> ();
+		drap.box2 = sponge.AddComponent<BoxCollider2D> ();
+		drap.box2.enabled = false;
+		layer.pen = sponge;
+		Engine.Step (0.1f);
+		Texture2D layerTex = layer.GetComponent<SpriteRenderer> ().sprite.texture;
+		Stroke (-0.3f, -0.3f, 0.3f, -0.3f, 0.3f, 0.3f);
+		Assert.True (layerTex.GetPixel (45, 15).a < 0.02f && layerTex.GetPixel (75, 45).a < 0.02f);
+		Stroke (-0.3f, -0.3f, -0.3f, 0.3f);
+		Assert.True (layerTex.GetPixel (15, 45).a < 0.02f);
+		Assert.Equal (Color.white, layerTex.GetPixel (45, 45));
+	}
+
+	[Fact]
 	public void Job26_FillNotFinishedWhileACoverPixelIsMissing ()
 	{
 		GameObject next, nextHint;
