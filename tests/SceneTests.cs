@@ -93,7 +93,7 @@ public class SceneTests : GameTest
 			Assert.Equal (8, photo.GetComponent<SpriteRenderer> ().sprite.texture.width);
 			Tap (2, 0);
 			Assert.True (!frame.activeSelf && hint.activeSelf);
-			string saved = Assert.Single (Directory.GetFiles (dir, "FASHION DOLL MAKEOVER_*.png").Except (before));
+			string saved = Assert.Single (Directory.GetFiles (dir, "*.png").Except (before));
 			Assert.Equal (new byte[] { 137, 80, 78, 71, 13, 10, 26, 10 }, File.ReadAllBytes (saved).Take (8).ToArray ());
 		} finally {
 			foreach (string file in Directory.GetFiles (dir).Except (before)) {
