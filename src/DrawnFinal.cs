@@ -157,6 +157,8 @@ public class DrawnFinal : MonoBehaviour
 
 			int px = (int)(p.x * 100) + eraseTex.width / 2 - (int)R / 2;
 			int py = (int)(p.y * 100) + eraseTex.height / 2 - (int)R / 2;
+			px = Mathf.Clamp (px, muc.width / 2, eraseTex.width - muc.width / 2);
+			py = Mathf.Clamp (py, muc.height / 2, eraseTex.height - muc.height / 2);
 
 			int w = Mathf.Clamp (muc.width, 0, eraseTex.width - px);
 			int h = Mathf.Clamp (muc.height, 0, eraseTex.height - py);
@@ -193,7 +195,7 @@ public class DrawnFinal : MonoBehaviour
 				inReset = false;
 
 			}
-			float paddingBorders = R;
+			float paddingBorders = mode == MODE.BIGCO ? R * 3 : R;
 			int minX = (int)Mathf.Clamp (Mathf.Min (from.y, to.y) - paddingBorders, 0, eraseTex.height);
 			int minY = (int)Mathf.Clamp (Mathf.Min (from.x, to.x) - paddingBorders, 0, eraseTex.width);
 
@@ -343,6 +345,9 @@ public class DrawnFinal : MonoBehaviour
 	static Vector2 NearestPointStrict (Vector2 lineStart, Vector2 lineEnd, Vector2 point)
 	{
 		Vector2 fullDirection = lineEnd - lineStart;
+		if (fullDirection.sqrMagnitude == 0) {
+			return lineStart;
+		}
 		Vector2 lineDirection = Normalize (fullDirection);
 		float closestPoint = Vector2.Dot (point - lineStart, lineDirection) / Vector2.Dot (lineDirection, lineDirection);
 		return lineStart + (Mathf.Clamp (closestPoint, 0.0f, fullDirection.magnitude) * lineDirection);

@@ -62,7 +62,9 @@ public class ItemControll : MonoBehaviour
 
 	void ShowEffect ()
 	{
-		Instantiate (effect, transform.position, Quaternion.identity);
+		if (effect != null) {
+			Instantiate (effect, transform.position, Quaternion.identity);
+		}
 	}
 
 	void SetParent ()

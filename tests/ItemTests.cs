@@ -206,6 +206,10 @@ public class ItemTests : GameTest
 		float scale = button.transform.localScale.y;
 		Engine.Run (0.3f);
 		Assert.Equal (scale, button.transform.localScale.y);
+		GameObject shelf = Go ("shelf", 0, 0, null, "Shelf");
+		small.GetComponent<ItemControll> ().tagParent = "Shelf";
+		small.SendMessage ("Next");
+		Assert.Equal (shelf.transform, small.transform.parent);
 	}
 
 	[Fact]

@@ -67,9 +67,19 @@ public class PaintTests : GameTest
 		Assert.Equal (red, painted.GetPixel (50, 35));
 		Assert.Equal (red, painted.GetPixel (62, 40));
 		Assert.NotEqual (red, painted.GetPixel (5, 95));
+		Assert.NotEqual (red, painted.GetPixel (6, 6));
 		pen.SetActive (false);
 		Stroke (-0.3f, 0.4f, 0, 0.4f);
 		Assert.NotEqual (red, painted.GetPixel (20, 75));
+		pen.SetActive (true);
+		drawn.mode = DrawnFinal.MODE.BIGCO;
+		drawn.R = 10;
+		Stroke (-0.35f, 0.35f);
+		Assert.Equal (red, painted.GetPixel (30, 80));
+		drawn.mode = DrawnFinal.MODE.ADDTEXT;
+		drawn.muc = Filled (Color.yellow, 10);
+		Stroke (-0.49f, 0.95f);
+		Assert.Equal (Color.yellow, painted.GetPixel (0, 95));
 	}
 
 	[Fact]

@@ -48,9 +48,13 @@ namespace UnityEngine
 
 		public Color[] GetPixels (int x, int y, int blockWidth, int blockHeight) { return GetPixels (x, y, blockWidth, blockHeight, 0); }
 
+		// As in Unity, a block that does not lie inside the texture is an error.
 		public Color[] GetPixels (int x, int y, int blockWidth, int blockHeight, int miplevel)
 		{
-			Color[] block = new Color[Math.Max (blockWidth, 0) * Math.Max (blockHeight, 0)];
+			if (x < 0 || y < 0 || blockWidth < 0 || blockHeight < 0 || x + blockWidth > width || y + blockHeight > height) {
+				throw new ArgumentException ("Texture rectangle is out of bounds");
+			}
+			Color[] block = new Color[blockWidth * blockHeight];
 			for (int j = 0; j < blockHeight; j++) {
 				for (int i = 0; i < blockWidth; i++) {
 					block [j * blockWidth + i] = GetPixel (x + i, y + j);
