@@ -72,7 +72,7 @@ public abstract class CanEraseable : MonoBehaviour
 		if (pen != null) {
 			point = pen.transform.position;
 		}
-		point = point - transform.position;
+		point = point - transform.position + adjust;
 		int x = (int)(point.x * 100) + eraseTex.width / 2 - R / 2;
 		int y = (int)(point.y * 100) + eraseTex.height / 2 - R / 2;
 		this.from.x = x;
@@ -88,7 +88,7 @@ public abstract class CanEraseable : MonoBehaviour
 		if (pen != null) {
 			point = pen.transform.position;
 		}
-		point = point - transform.position;
+		point = point - transform.position + adjust;
 		int x = (int)(point.x * 100) + eraseTex.width / 2 - R / 2;
 		int y = (int)(point.y * 100) + eraseTex.height / 2 - R / 2;
 		this.from.x = x;
@@ -263,6 +263,9 @@ public abstract class CanEraseable : MonoBehaviour
 	static Vector2 NearestPointStrict (Vector2 lineStart, Vector2 lineEnd, Vector2 point)
 	{
 		Vector2 lineDirection = lineEnd - lineStart;
+		if (lineDirection.sqrMagnitude == 0) {
+			return lineStart;
+		}
 		Vector2 lineDirectionNormalized = Normalize (lineDirection);
 		float closestPoint = Vector2.Dot (point - lineStart, lineDirectionNormalized) / Vector2.Dot (lineDirectionNormalized, lineDirectionNormalized);
 		return lineStart + Mathf.Clamp (closestPoint, 0.0f, lineDirection.magnitude) * lineDirectionNormalized;

@@ -92,7 +92,7 @@ public class DrapController : MonoBehaviour {
 		obHelpTarget.SetActive (false);
 		Instantiate (effect, obTringger.transform.position, Quaternion.identity);
 		coutTrigger++;
-		source.Play ();
+		PlaySource ();
 		if (coutTrigger == 3) {
 			coutTrigger = 0;
 			this.checkDrap = false;
@@ -163,7 +163,7 @@ public class DrapController : MonoBehaviour {
 
 		TweenParms tween = new TweenParms ().Prop ("localScale", Vector3.zero).Ease (EaseType.Linear);
 		HOTween.To (this.gameObject.transform, 1, tween);
-		source.Play ();
+		PlaySource ();
 		NextHelp ();
 	}
 

@@ -94,7 +94,7 @@ public class DrawnFinal : MonoBehaviour
 	public void setCanClear (bool bo)
 	{
 		Vector3 p = Camera.main.ScreenToWorldPoint (Input.mousePosition);
-		p = p - transform.position;
+		p = p - transform.position + adjust;
 
 		int px = (int)(p.x * 100) + eraseTex.width / 2 - R / 2;
 		int py = (int)(p.y * 100) + eraseTex.height / 2 - R / 2;
@@ -106,7 +106,7 @@ public class DrawnFinal : MonoBehaviour
 	public void setCanFill (bool bo)
 	{
 		Vector3 p = Camera.main.ScreenToWorldPoint (Input.mousePosition);
-		p = p - transform.position;
+		p = p - transform.position + adjust;
 
 		int px = (int)(p.x * 100) + eraseTex.width / 2 - R / 2;
 		int py = (int)(p.y * 100) + eraseTex.height / 2 - R / 2;

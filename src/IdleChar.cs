@@ -66,6 +66,7 @@ public class IdleChar : MonoBehaviour
 
 	public void NhamMat ()
 	{
+		CancelInvoke ();
 		checkTrigger = true;
 		dem = 4;
 		mi.SetActive (true);

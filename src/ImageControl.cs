@@ -54,7 +54,11 @@ public class ImageControl : MonoBehaviour
 	public void ToShow ()
 	{
 		checktoShow = true;
-		source.Play ();
+		if (PlayerPrefs.GetInt ("Sound") == 0) {
+			if (source != null) {
+				source.Play ();
+			}
+		}
 	}
 
 	public void Show (Sprite sprite)
@@ -147,6 +151,7 @@ public class ImageControl : MonoBehaviour
 	void ShowToHidden ()
 	{
 		checkShowToHidden = true;
+		check = false;
 	}
 
 	void RunAni ()

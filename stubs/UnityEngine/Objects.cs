@@ -197,6 +197,7 @@ namespace UnityEngine
 		public static void print (object message) { Debug.Log (message); }
 
 		public void Invoke (string methodName, float time) { Engine.invokes.Add (new Engine.Invocation { target = this, method = methodName, due = Time.time + time, rate = -1 }); }
+		public void CancelInvoke () { Engine.invokes.RemoveAll (i => i.target == this); }
 		public void InvokeRepeating (string methodName, float time, float repeatRate)
 		{
 			Engine.invokes.Add (new Engine.Invocation { target = this, method = methodName, due = Time.time + time, rate = repeatRate });
