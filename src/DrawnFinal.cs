@@ -196,55 +196,54 @@ public class DrawnFinal : MonoBehaviour
 
 			}
 			float paddingBorders = mode == MODE.BIGCO ? R * 3 : R;
-			int minX = (int)Mathf.Clamp (Mathf.Min (from.y, to.y) - paddingBorders, 0, eraseTex.height);
-			int minY = (int)Mathf.Clamp (Mathf.Min (from.x, to.x) - paddingBorders, 0, eraseTex.width);
+			int minY = (int)Mathf.Clamp (Mathf.Min (from.y, to.y) - paddingBorders, 0, eraseTex.height);
+			int minX = (int)Mathf.Clamp (Mathf.Min (from.x, to.x) - paddingBorders, 0, eraseTex.width);
 
 
-			float maxX = Mathf.Clamp (Mathf.Max (from.y, to.y) + paddingBorders, 0, eraseTex.height);
-			float maxY = Mathf.Clamp (Mathf.Max (from.x, to.x) + paddingBorders, 0, eraseTex.width);
-			int width = (int)(maxY - minY);
-			int height = (int)(maxX - minX);
-			float Rsquared = R * R;
+			float maxY = Mathf.Clamp (Mathf.Max (from.y, to.y) + paddingBorders, 0, eraseTex.height);
+			float maxX = Mathf.Clamp (Mathf.Max (from.x, to.x) + paddingBorders, 0, eraseTex.width);
+			int width = (int)(maxX - minX);
+			int height = (int)(maxY - minY);
 			float Rsquared_1 = (R + 1) * (R + 1);
 
 			if (mode == MODE.BIGCO) {
 				Rsquared_1 = ((R * 3) + 1) * ((R * 3) + 1);
 			}
-			Color[] colorCongXanh = eraseTex.GetPixels (minY, minX, width, height, 0);
+			Color[] colorCongXanh = eraseTex.GetPixels (minX, minY, width, height, 0);
 
 
 
 
 			Color[] colorCoFace = colorCongXanh;
 			if (mode == MODE.TEXT) {
-				colorCoFace = coverTex.GetPixels (minY, minX, width, height, 0);
+				colorCoFace = coverTex.GetPixels (minX, minY, width, height, 0);
 			}
 
 			Color colora = new Color (0, 0, 0, 0.002f);
-			Vector2 from2d = new Vector2 (minY, minX);
-			for (int x = 0; x < height; ++x) {
-				for (int y = 0; y < width; ++y) {
-					Vector2 fullPos = (new Vector2 (y, x) + from2d);
-					Vector2 p__ = fullPos + new Vector2 (0.5f, 0.5f);
-					float distance = (p__ - NearestPointStrict (from, to, p__)).sqrMagnitude;
+			Vector2 from2d = new Vector2 (minX, minY);
+			for (int y = 0; y < height; ++y) {
+				for (int x = 0; x < width; ++x) {
+					Vector2 fullPos = (new Vector2 (x, y) + from2d);
+					Vector2 center = fullPos + new Vector2 (0.5f, 0.5f);
+					float distance = (center - NearestPointStrict (from, to, center)).sqrMagnitude;
 					if (distance > Rsquared_1)
 						continue;
 
 					switch (mode) {
 					case MODE.TEXT:
-						if (colorCoFace [x * width + y].a != 0) {
-							colorCongXanh [x * width + y] = colorCoFace [x * width + y];
+						if (colorCoFace [y * width + x].a != 0) {
+							colorCongXanh [y * width + x] = colorCoFace [y * width + x];
 						} else {
-							colorCongXanh [x * width + y] = colora;
+							colorCongXanh [y * width + x] = colora;
 						}
 						break;
 					case MODE.DEL:
 						colora = new Color (0, 0, 0, 0.02f);
 						distance = GaussFalloff (Mathf.Sqrt (distance), R);
 						if (distance <= 0) {
-							colora = colorCongXanh [x * width + y];
+							colora = colorCongXanh [y * width + x];
 						}
-						colorCongXanh [x * width + y] = colora;
+						colorCongXanh [y * width + x] = colora;
 						break;
 					case MODE.YELLOWBOUND:
 						myColor.a = 1;
@@ -253,15 +252,15 @@ public class DrawnFinal : MonoBehaviour
 						distance = GaussFalloff (Mathf.Sqrt (distance), R);
 						if (distance > 0) {
 
-							if (!ColorDes.Compare (colorCongXanh [x * width + y], myColor) && distance < 0.05) {
+							if (!ColorDes.Compare (colorCongXanh [y * width + x], myColor) && distance < 0.05) {
 								colora = Color.yellow;
 							}
 						} else {
-							colora = colorCongXanh [x * width + y];
+							colora = colorCongXanh [y * width + x];
 						}
 
-						if (colorCongXanh [x * width + y].a > 0.1f) {
-							colorCongXanh [x * width + y] = colora;
+						if (colorCongXanh [y * width + x].a > 0.1f) {
+							colorCongXanh [y * width + x] = colora;
 						}
 						break;
 					case MODE.INVISIONBOUND:
@@ -271,7 +270,7 @@ public class DrawnFinal : MonoBehaviour
 						distance = GaussFalloff (Mathf.Sqrt (distance), R);
 						if (distance > 0) {
 
-							if (ColorDes.Compare (colorCongXanh [x * width + y], myColor)) {
+							if (ColorDes.Compare (colorCongXanh [y * width + x], myColor)) {
 								colora = ColorDes.ColorFaceUp (colora);
 							} else {
 								if (distance < 0.8f) {
@@ -289,24 +288,24 @@ public class DrawnFinal : MonoBehaviour
 							}
 
 						} else {
-							colora = colorCongXanh [x * width + y];
+							colora = colorCongXanh [y * width + x];
 						}
 
-						if (colorCongXanh [x * width + y].a > 0.1f) {
-							colorCongXanh [x * width + y] = colora;
+						if (colorCongXanh [y * width + x].a > 0.1f) {
+							colorCongXanh [y * width + x] = colora;
 						}
 						break;
 					default:
 						colora = myColor;
 						colora.a = 1;
 						distance = GaussFalloff (Mathf.Sqrt (distance), R);
-						colorCongXanh [x * width + y] = colora;
+						colorCongXanh [y * width + x] = colora;
 						break;
 					}
 				}
 			}
 
-			eraseTex.SetPixels (minY, minX, width, height, colorCongXanh, 0);
+			eraseTex.SetPixels (minX, minY, width, height, colorCongXanh, 0);
 			eraseTex.Apply ();
 			from = to;
 		}
