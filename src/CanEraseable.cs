@@ -124,7 +124,6 @@ public abstract class CanEraseable : MonoBehaviour
 			float endY = Mathf.Clamp (Mathf.Max (from.y, to.y) + size, 0, eraseTex.height);
 			int blockWidth = (int)(endX - startX);
 			int blockHeight = (int)(endY - startY);
-			float halfSize = R * R;
 			float maxDist = (R + 1) * (R + 1);
 
 			Color[] colors = eraseTex.GetPixels (startX, startY, blockWidth, blockHeight);		
@@ -143,7 +142,7 @@ public abstract class CanEraseable : MonoBehaviour
 					Vector2 p = new Vector2 (ax, ay) + block;
 					Vector2 p2 = p + new Vector2 (0.5f, 0.5f);
 					Vector2 diff = p2 - NearestPointStrict (from, to, p2);
-					float sqrdDist = (diff).sqrMagnitude;
+					float sqrdDist = diff.sqrMagnitude;
 
 
 					if(sqrdDist > maxDist)
@@ -213,7 +212,7 @@ public abstract class CanEraseable : MonoBehaviour
 				}
 			}
 		}
-		float k = (float)count/ (float)total; 
+		float k = (float)count / total;
 		if (k > 0.05f) {
 			isClear = false;
 			return false;
