@@ -3,21 +3,21 @@ using System.Collections;
 
 public class Demo : MonoBehaviour {
 
-	private AsyncOperation abc;
+	private AsyncOperation loadOperation;
 	// Use this for initialization
 	void Start () {
 		StartCoroutine ("demo1");
-		abc = Application.LoadLevelAsync ("Man1");
-		abc.allowSceneActivation = false;
+		loadOperation = Application.LoadLevelAsync ("Man1");
+		loadOperation.allowSceneActivation = false;
 	}
 	
 	// Update is called once per frame
 	void Update () {
-		print (abc.progress);
+		print (loadOperation.progress);
 	}
 
 	IEnumerator demo1(){
 		yield return new WaitForSeconds(3);
-		abc.allowSceneActivation = true;
+		loadOperation.allowSceneActivation = true;
 	}
 }

@@ -90,7 +90,7 @@ public class Voisen : MonoBehaviour {
             }
         }
         if (effect != null) {
-            UnityEngine.Object.Instantiate(effect, transform.position, Quaternion.identity);
+            Instantiate(effect, transform.position, Quaternion.identity);
         }
     }
     public void SavePosition() {
